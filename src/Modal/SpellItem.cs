@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Modal {
+	public class SpellItem : HintableItem {
+		private MagicAbility _spell;
+		private Image _image;
+
+		/// <summary>
+		/// The icon is loaded by the spell name as given, and the sprite is null when no file has
+		/// that name.
+		/// </summary>
+		public static SpellItem Create(Transform parent, MagicAbility spell) {
+			var item = UnityHelper.CreatePrefab(
+				"gui/modals/spellItemPrefab", parent
+			).GetComponent<SpellItem>();
+
+			item._spell = spell;		
+			item._image = item.GetComponent<Image>();
+
+			item._image.sprite = Resources.Load(
+				"icons/spells/" + spell.Name, typeof(Sprite)
+			) as Sprite;
+
+			return item;
+		}
+
+		public void OnClick() {	
+			var position = GetPositionOnCanvas(transform, new Vector2(0.5f, 0.5f));
+
+			Modals.Open(SpellHint.Create(_spell, _image.sprite, position));
+		}
+	}
+}
