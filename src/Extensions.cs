@@ -37,4 +37,24 @@ public static class Extensions
     {
         return (T)Enum.Parse(typeof(T), value, ignoreCase);
     }
+
+    /// <summary>
+    /// Roman numeral of a positive number; an empty string for zero or less.
+    /// </summary>
+    public static string ToRoman(this int number)
+    {
+        int[] values = { 1000, 900, 500, 400, 100, 90, 50, 40, 10, 9, 5, 4, 1 };
+        string[] numerals = { "M", "CM", "D", "CD", "C", "XC", "L", "XL", "X", "IX", "V", "IV", "I" };
+        var result = "";
+
+        for (int i = 0; i < values.Length; i++)
+        {
+            while (number >= values[i])
+            {
+                result += numerals[i];
+                number -= values[i];
+            }
+        }
+        return result;
+    }
 }

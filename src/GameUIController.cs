@@ -21,6 +21,13 @@ public interface UIController {
 	void EndTurn();
 	void ShowUserInterface();
 	void HideUserInterface();
+	void OnClick(UnityEngine.EventSystems.PointerEventData eventData);
+	void OnClickLong(Vector3 position);
+	void OnBeginDrag(UnityEngine.EventSystems.PointerEventData eventData);
+	void OnDrag(UnityEngine.EventSystems.PointerEventData eventData);
+	void OnKeyPressed(KeyCode key);
+	void OnRotation(float value);
+	void OnZoom(float value);
 }
 
 

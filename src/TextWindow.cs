@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Navigation;
 
 /// <summary>
 /// A text window that closes, and so fires its callbacks, on Continue.

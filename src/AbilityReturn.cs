@@ -1,0 +1,5 @@
+public enum AbilityReturn {
+	None,
+	Success,
+	CanDeselect
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// The GameUIController of a manual battle.
+/// </summary>
+public class BattleUIController : GameUIController {
+}

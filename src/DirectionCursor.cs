@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns toward its target every frame; without a target it is hidden.
+/// </summary>
+public class DirectionCursor : MonoBehaviour {
+	private Transform _target;
+
+	public void SetTarget(Transform target) {
+		_target = target;
+		gameObject.SetActive(target != null);
+	}
+
+	public void Update() {
+		var direction = _target.position - transform.position;
+		transform.eulerAngles = new Vector3(0, Mathf.Atan2(direction.x, direction.z) * Mathf.Rad2Deg, 0);
+	}
+}

@@ -1,0 +1,3 @@
+public interface IRayCastTargets {
+	void SetRaycastTargets(bool enable);
+}

@@ -1,0 +1,6 @@
+namespace PostFX
+{
+public class BlurEffect : Effect
+{
+}
+}
