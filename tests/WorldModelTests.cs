@@ -22,12 +22,6 @@ public class WorldModelTests
 		return doc.DocumentElement;
 	}
 
-	// EventController is internal to the game.
-	static void Events(string method, params object[] args)
-	{
-		typeof(GameController).Assembly.GetType("EventController").GetMethod(method).Invoke(null, args);
-	}
-
 	static ArmyController Army(PlayerController player, int i)
 	{
 		return player._armies.GetChild(i).GetComponent<ArmyController>();
@@ -96,7 +90,7 @@ public class WorldModelTests
 		var game = World();
 		var human = (HumanPlayer)game._players.Player(0);
 		var independents = game._players._independents;
-		Events("OnPlayerDefeated", game._players.Player(1));
+		EventController.OnPlayerDefeated(game._players.Player(1));
 
 		Assert.Equal(2, independents._armies.childCount);
 		Assert.Equal(1, independents._towns.childCount);
@@ -108,12 +102,12 @@ public class WorldModelTests
 		Assert.Empty(Host.Errors);
 
 		game = World();
-		Events("OnPlayerDefeated", game._players.Player(0));
+		EventController.OnPlayerDefeated(game._players.Player(0));
 		Assert.Equal("Defeat", _modals.GetComponentInChildren<EventWindow>()._mainText.text);
 
 		game = World();
 		GameConfiguration._gameType = GameType.Editor;
-		Events("OnPlayerDefeated", game._players.Player(1));
+		EventController.OnPlayerDefeated(game._players.Player(1));
 		GameConfiguration._gameType = GameType.Singleplayer;
 		Assert.Null(_modals.GetComponentInChildren<ModalWindow>());
 	}
@@ -138,9 +132,9 @@ public class WorldModelTests
 		necropolis.SetOwner(human);
 		Assert.Contains("Enemy: Player captured your Necropolis.", Host.Logs);
 
-		Events("OnTownUpgrade", necropolis, new Town.Construction { _title = "Citadel" });
-		Events("OnTownMigrate", necropolis, null);
-		Events("OnUnitProduced", necropolis, new Town.Unit { _name = "Archer" });
+		EventController.OnTownUpgrade(necropolis, new Town.Construction { _title = "Citadel" });
+		EventController.OnTownMigrate(necropolis, null);
+		EventController.OnUnitProduced(necropolis, new Town.Unit { _name = "Archer" });
 		Assert.Equal(2, human.TakeEvents().Count);
 		Assert.Equal(2, necropolis.GetLevel());
 		Assert.Equal("elves", necropolis.GetFaction().GetName());
@@ -154,20 +148,20 @@ public class WorldModelTests
 		var attacker = BattleUnit("<unit count='5' maxLives='3' passives='Slowing Strike' />");
 		var target = BattleUnit("<unit count='3' maxLives='4' maxMoves='4' passives='Thorns' />");
 
-		Events("OnDamage", attacker, target, 0, DamageType.Melee);
+		EventController.OnDamage(attacker, target, 0, DamageType.Melee);
 		Host.Frame();
 		Assert.True(target._model.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Block"));
 		Assert.Equal(3, target._stats._count);
 		Assert.Empty(Host.Errors);
 
-		Events("OnDamage", attacker, target, 6, DamageType.Melee);
+		EventController.OnDamage(attacker, target, 6, DamageType.Melee);
 		Assert.Equal(2, target._stats._count);
 		Assert.Equal(2, target.GetLives());
 		Assert.NotNull(target.GetComponentInChildren<FX.SlowEnchantment>());
 		Assert.Equal(3, target._stats.GetMoves());
 		Assert.Equal(2, attacker.GetLives());
 
-		Events("OnDamage", null, target, 4, DamageType.Melee);
+		EventController.OnDamage(null, target, 4, DamageType.Melee);
 		Assert.Equal(1, target._stats._count);
 		Assert.Equal(2, attacker.GetLives());
 		Assert.Equal(3, target._stats.GetMoves());

@@ -16,7 +16,7 @@ static class Program
 		Host.Frame();
 		Console.WriteLine("scene " + Host.Scene + " started; commands: show, wait S, frames N, tap PATH, hold PATH S, click X Y, press X Y, release X Y, drag X1 Y1 X2 Y2, dragto PATH PATH, pinch X1 Y1 X2 Y2 DX1 DY1 DX2 DY2, key NAME, type PATH TEXT, slide PATH VALUE, quit");
 		string line;
-		while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
+		while ((line = Console.ReadLine()) != null)
 		{
 			var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0 || words[0].StartsWith("#"))

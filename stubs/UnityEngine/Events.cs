@@ -59,7 +59,6 @@ namespace UnityEngine.Events
 
 		public void AddListener(UnityAction call) { _listeners.Add(call); }
 		public void RemoveListener(UnityAction call) { _listeners.Remove(call); }
-		public void RemoveAllListeners() { _listeners.Clear(); }
 
 		public void Invoke()
 		{
@@ -103,11 +102,9 @@ namespace UnityEngine.EventSystems
 	{
 		public Vector2 position;
 		public Vector2 pressPosition;
-		public Vector2 delta;
 		public int pointerId = -1;
 		public bool dragging;
 		public GameObject pointerDrag;
-		public GameObject pointerPress;
 	}
 
 	public static class ExecuteEvents

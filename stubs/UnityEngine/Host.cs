@@ -24,7 +24,6 @@ namespace UnityEngine
 		internal static string _pendingScene;
 		internal static List<AsyncOperation> _loads = new List<AsyncOperation>();
 		internal static List<string> _logs = new List<string>();
-		internal static bool _quit;
 
 		class Routine { public MonoBehaviour owner; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public float until; public AsyncOperation load; }
 		static List<Routine> _routines = new List<Routine>();
@@ -38,7 +37,6 @@ namespace UnityEngine
 		public static List<string> Errors = new List<string>();
 		public static List<string> Logs { get { return _logs; } }
 		public static string Scene { get { return _sceneName; } }
-		public static bool QuitRequested { get { return _quit; } }
 		public static Action<string> Output = Console.WriteLine;
 
 		public static void Log(string line) { Output(line); }
@@ -50,7 +48,7 @@ namespace UnityEngine
 				DestroyNow(root);
 			_roots.Clear(); _routines.Clear(); _doomed.Clear(); _loads.Clear();
 			Sounds.Clear(); Errors.Clear(); _logs.Clear();
-			_shownSounds = 0; _sceneName = ""; _pendingScene = null; _quit = false;
+			_shownSounds = 0; _sceneName = ""; _pendingScene = null;
 			Time.time = 0; Time.deltaTime = 0;
 			Screen.width = 1920; Screen.height = 1080;
 			ClearInput();
@@ -300,7 +298,7 @@ namespace UnityEngine
 			var to = (RectTransform)copy.transform;
 			to.SetParent(parent, false);
 			to.localPosition = from.localPosition; to.localScale = from.localScale; to.localEulerAngles = from.localEulerAngles;
-			to.sizeDelta = from.sizeDelta; to.pivot = from.pivot;
+			to.sizeDelta = from.sizeDelta;
 			map[source] = copy;
 			map[from] = to;
 			foreach (var c in source._components)
@@ -329,7 +327,7 @@ namespace UnityEngine
 				foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool engine = type.Assembly == typeof(Host).Assembly;
-					bool serialized = (field.IsPublic && (field.Attributes & FieldAttributes.NotSerialized) == 0) || field.IsDefined(typeof(SerializeField));
+					bool serialized = (field.IsPublic && (field.Attributes & FieldAttributes.NotSerialized) == 0);
 					if ((engine || serialized) && !typeof(Delegate).IsAssignableFrom(field.FieldType))
 						field.SetValue(to, CloneValue(field.GetValue(from), map));
 				}
@@ -381,11 +379,6 @@ namespace UnityEngine
 			_routines.Add(r);
 			Advance(r);
 			return new Coroutine();
-		}
-
-		internal static void StopCoroutines(MonoBehaviour owner)
-		{
-			_routines.RemoveAll(r => r.owner == owner);
 		}
 
 		static void Advance(Routine r)
@@ -490,7 +483,7 @@ namespace UnityEngine
 			_pointer = data;
 			_pressed = target;
 			Input.mousePosition = data.position;
-			Catch(() => data.pointerPress = ExecuteEvents.ExecuteHierarchy<IPointerDownHandler>(target, h => h.OnPointerDown(data)));
+			Catch(() => ExecuteEvents.ExecuteHierarchy<IPointerDownHandler>(target, h => h.OnPointerDown(data)));
 		}
 
 		static void Up(GameObject releasedOn)
@@ -581,7 +574,6 @@ namespace UnityEngine
 			for (int i = 1; i <= steps; i++)
 			{
 				var next = from + (to - from) * ((float)i / steps);
-				data.delta = next - data.position;
 				data.position = next;
 				Input.mousePosition = next;
 				if (data.pointerDrag != null)

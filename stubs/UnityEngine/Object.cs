@@ -17,13 +17,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Transform parent) { return Host.Instantiate(original, parent); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Host.Instantiate(original, null); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Host.Instantiate(original, parent); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			var copy = (T)Host.Instantiate(original, null);
-			Host.GameObjectOf(copy).transform.position = position;
-			return copy;
-		}
-		public static T FindObjectOfType<T>() where T : Object { foreach (var o in Host.All<T>()) return o; return null; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o._destroyed; }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -70,8 +63,6 @@ namespace UnityEngine
 			if (value && activeInHierarchy)
 				Host.AwakeTree(this);
 		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -159,7 +150,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -172,7 +162,6 @@ namespace UnityEngine
 
 		public Transform parent { get { return _parent; } set { SetParent(value); } }
 		public int childCount { get { return _children.Count; } }
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
 
 		public Vector3 position
 		{
@@ -184,12 +173,6 @@ namespace UnityEngine
 		{
 			get { return _parent == null ? localEulerAngles : _parent.eulerAngles + localEulerAngles; }
 			set { localEulerAngles = _parent == null ? value : value - _parent.eulerAngles; }
-		}
-
-		public Quaternion rotation
-		{
-			get { return new Quaternion { eulerAngles = eulerAngles }; }
-			set { eulerAngles = value.eulerAngles; }
 		}
 
 		public Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
@@ -230,7 +213,6 @@ namespace UnityEngine
 		}
 
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
 		/// <summary>
 		/// A path of child names separated by '/'; a name may end in [n] to take the n-th child of that name.
@@ -267,15 +249,12 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta;
-		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
 		public Vector2 anchoredPosition
 		{
 			get { return new Vector2(localPosition.x, localPosition.y); }
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		}
-
-		public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
 	}
 
 	public class YieldInstruction { }
@@ -289,10 +268,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Method)]
 	public class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 }

@@ -15,8 +15,6 @@ namespace UnityEngine.SceneManagement
 	{
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
-		public static Scene GetActiveScene() { return new Scene { name = Host._sceneName }; }
-
 		/// <summary>
 		/// The scene changes at the end of the current frame: every object of the old one is destroyed.
 		/// </summary>
@@ -96,14 +94,10 @@ namespace UnityEngine
 				return path;
 			}
 		}
-
-		public static void Quit() { Host._quit = true; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Host._logs.Add(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 }
