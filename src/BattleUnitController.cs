@@ -5,6 +5,7 @@ using UnityEngine;
 /// </summary>
 public class BattleUnitController : MovingUnitController {
 	public UnitStats _stats;
+	public ArmyController.ArmyUnit _unit;
 
 	public int GetLives() {
 		return _stats._lives;
@@ -12,6 +13,20 @@ public class BattleUnitController : MovingUnitController {
 
 	public int GetMaxLives() {
 		return _stats._maxLives;
+	}
+
+	/// <summary>
+	/// A stack shoots when its ranged attack is the stronger one.
+	/// </summary>
+	public DamageType GetDamageType() {
+		return _stats._rangedAttack > _stats._meeleAttack ? DamageType.Ranged : DamageType.Melee;
+	}
+
+	/// <summary>
+	/// The damage of one unit's attack on the target: its attack less the target's defense, at least 1.
+	/// </summary>
+	public int GetDamage(BattleUnitController target) {
+		return Mathf.Max(1, Mathf.Max(_stats._meeleAttack, _stats._rangedAttack) - target._stats._defense);
 	}
 
 	public override bool IsDead() {

@@ -150,17 +150,46 @@ public class GameController : MonoBehaviour {
 	}
 
 	public void StartBattle(ArmyController attacker, ArmyController defender) {
-		throw new System.NotImplementedException();
+		BattleUIController.Create(this, attacker, defender);
 	}
 
 	/// <summary>
-	/// A dead garrison gives its town to the attacker; other dead armies leave the map. Then a
-	/// side left without armies and towns is defeated.
+	/// The winner takes 10 experience (for its hero) and 5 gold a unit killed, and the loser's
+	/// first artifact; a human side sees its victory or defeat. A dead garrison gives its town to
+	/// the attacker; other dead armies leave the map. Then a side left without armies and towns
+	/// is defeated.
 	/// </summary>
 	public void OnBattleEnd(ArmyController attacker, ArmyController defender) {
 		var attackerOwner = attacker.GetOwner();
 		var defenderOwner = defender.GetOwner();
 		var garrison = defender as GarrisonArmy;
+		var winner = attacker.IsDead() ? defender : attacker;
+		var loser = winner == attacker ? defender : attacker;
+		var hero = winner.GetHero();
+		int experience = 0;
+
+		foreach (var unit in loser.GetUnits()) {
+			if (unit != null) {
+				experience += 10 * (unit._desc.GetLastBattleCount() - unit._desc.GetCount());
+			}
+		}
+
+		var node = new XmlDocument().CreateElement("reward");
+		node.SetAttribute("gold", (experience / 2).ToString());
+		loser._artifacts.ForEach(artifact => artifact.Save(node));
+		var reward = new Reward(node);
+
+		winner.AddReward(reward);
+
+		if (hero != null && !hero.IsDead()) {
+			hero.AddExperience(experience, winner.GetOwner());
+		}
+		if (winner.GetOwner().IsHuman()) {
+			Modals.Open(BattleVictoryWindow.Create(winner, loser, reward, experience));
+		}
+		if (loser.GetOwner().IsHuman()) {
+			Modals.Open(BattleDefeatWindow.Create(loser, winner));
+		}
 
 		if (garrison && garrison.IsDead()) {
 			garrison.GetTown().SetOwner(attackerOwner);

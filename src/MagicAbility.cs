@@ -2,9 +2,10 @@ using System.Xml;
 using UnityEngine;
 
 /// <summary>
-/// A damage spell of a circle of magic, kept by an army and read from a map "spell" element.
+/// A damage spell of a circle of magic, kept by an army and read from a map "spell" element; it
+/// targets an enemy battle stack as the attack does.
 /// </summary>
-public class MagicAbility : Ability {
+public class MagicAbility : AttackAbility {
 	public enum Circle { Magic, Light, Dark }
 
 	public string Name { get; private set; }
@@ -35,11 +36,18 @@ public class MagicAbility : Ability {
 		return _circle + " spell. Deals " + _damage + " damage to an enemy stack.";
 	}
 
-	public override AbilityReturn SelectTarget(GameObject target, GameUIController ui) {
-		throw new System.NotImplementedException();
-	}
-
+	/// <summary>
+	/// Magic damage less the target's magic resist, its effect and a burn on the target; the
+	/// caster's turn ends.
+	/// </summary>
 	public override AbilityReturn DoAction(GameObject target, GameUIController ui) {
-		throw new System.NotImplementedException();
+		var enemy = GetTarget(target);
+
+		EventController.OnDamage(ui.SelectedUnit(), enemy, (int)(_damage * (1 - enemy._stats._magicResist)), DamageType.Magic);
+		FX.Effect.Create(enemy, "spell", "effect").Destroy();
+		FX.Enchantment.Create(enemy, "burn");
+
+		ui.EndTurn();
+		return AbilityReturn.CanDeselect;
 	}
 }

@@ -36,7 +36,7 @@ public class MapController : MonoBehaviour {
 				hex.transform.localPosition = new Vector3(_hexSize * Sqrt3 * (x + 0.5f * (y & 1)), 0, _hexSize * 1.5f * y);
 				hex._x = x;
 				hex._y = y;
-				new GameObject("environment").transform.SetParent(hex.transform);
+				new GameObject("environment").transform.SetParent(hex.transform, false);
 				_hexes[x, y] = hex;
 			}
 		}
@@ -140,6 +140,58 @@ public class MapController : MonoBehaviour {
 		}
 
 		return neighbours;
+	}
+
+	/// <summary>
+	/// The hexes within moves steps of from, each with the hex a shortest path comes from; an
+	/// occupied hex ends a path.
+	/// </summary>
+	public Dictionary<HexagonController, HexagonController> GetRange(HexagonController from, int moves) {
+		var range = new Dictionary<HexagonController, HexagonController> { { from, null } };
+		var border = new List<HexagonController> { from };
+
+		for (int i = 0; i < moves; i++) {
+			var next = new List<HexagonController>();
+
+			foreach (var hex in border) {
+				foreach (var neighbour in GetNeighbours(hex)) {
+					if (!range.ContainsKey(neighbour)) {
+						range[neighbour] = hex;
+
+						if (!neighbour._occupiedBy) {
+							next.Add(neighbour);
+						}
+					}
+				}
+			}
+
+			border = next;
+		}
+
+		return range;
+	}
+
+	/// <summary>
+	/// The hexes from the one after from to to, within moves steps; null when to is out of reach.
+	/// </summary>
+	public List<HexagonController> FindPath(HexagonController from, HexagonController to, int moves) {
+		var range = GetRange(from, moves);
+
+		if (to == from || !range.ContainsKey(to)) {
+			return null;
+		}
+
+		var path = new List<HexagonController>();
+
+		for (var hex = to; hex != from; hex = range[hex]) {
+			path.Insert(0, hex);
+		}
+
+		return path;
+	}
+
+	public Vector3 GetCenter() {
+		return (_hexes[0, 0].transform.position + _hexes[_width - 1, _height - 1].transform.position) / 2;
 	}
 
 	/// <summary>

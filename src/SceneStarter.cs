@@ -21,6 +21,9 @@ public static class SceneStarter
 			case "mainMenu":
 				BuildMainMenu();
 				break;
+			case "arena":
+				BuildArena();
+				break;
 		}
 	}
 
@@ -44,5 +47,33 @@ public static class SceneStarter
 			map.LoadXml((Resources.Load("maps/default") as TextAsset).text);
 			Modals.Open(LoadingSceneWindow.Create(map.DocumentElement));
 		}));
+	}
+
+	/// <summary>
+	/// The camera over the middle of the map, the world from GameConfiguration._mapNode, and the
+	/// canvas: the input surface, the world UI with its HUD, the modals on top.
+	/// </summary>
+	static void BuildArena()
+	{
+		var camera = new GameObject("camera");
+		camera.tag = "MainCamera";
+		var cameraController = camera.AddComponent<CameraController>();
+		cameraController._mainCamera = camera.AddComponent<Camera>();
+		cameraController._mainCamera.orthographicSize = 5.5f;
+
+		var game = new GameObject("game").AddComponent<GameController>();
+		camera.transform.position = game._map.GetCenter() + new Vector3(0, 10, 0);
+
+		var canvas = UnityHelper.CreatePrefab("gui/hud/canvasPrefab");
+		canvas.name = "canvas";
+		UnityHelper.CreatePrefab("gui/modalsPrefab", canvas.transform).name = "modals";
+
+		var ui = canvas.GetComponentInChildren<WorldUIController>();
+		canvas.GetComponentInChildren<MainInputController>().SetUIController(ui);
+		ui._game = game;
+		ui._playground = game._map;
+		ui._camera = cameraController;
+		ui._pathController = new GameObject("path").AddComponent<PathController>();
+		game._worldUI = ui;
 	}
 };

@@ -1,11 +1,16 @@
 using UnityEngine;
 
-public class TargetCursor : MonoBehaviour {
+/// <summary>
+/// Marks a spell's target; Destroy lets it close itself.
+/// </summary>
+public class TargetCursor : AnimatedCursor {
 	public static TargetCursor Create(HexagonController hex, Transform parent) {
-		throw new System.NotImplementedException();
+		var cursor = UnityHelper.CreatePrefab("cursors/targetCursor", parent).GetComponent<TargetCursor>();
+		cursor.transform.position = hex.GetPosition();
+		return cursor;
 	}
 
 	public void Destroy() {
-		throw new System.NotImplementedException();
+		_animator.SetTrigger("Close");
 	}
 }
