@@ -12,7 +12,7 @@ public class DirectionCursor : MonoBehaviour {
 	}
 
 	public void Update() {
-		var direction = _target.position - transform.position;
-		transform.eulerAngles = new Vector3(0, Mathf.Atan2(direction.x, direction.z) * Mathf.Rad2Deg, 0);
+		var direction = Camera.main.WorldToScreenPoint(_target.position) - transform.position;
+		transform.eulerAngles = new Vector3(0, 0, Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg);
 	}
 }

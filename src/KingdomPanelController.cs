@@ -29,4 +29,13 @@ public class KingdomPanelController : PanelController {
 			AddArmy(army);
 		}
 	}
+
+	/// <summary>
+	/// Adds the player's towns after the armies that RecreateArmies made.
+	/// </summary>
+	public void RecreateTowns(PlayerController player) {
+		foreach(Transform town in player._towns) {
+			UnityHelper.CreatePrefab("gui/kingdomPanel/townPrefab", _armyItems).GetComponent<TownItemController>().SetTown(town, _gui);
+		}
+	}
 }

@@ -5,6 +5,10 @@ using UnityEngine;
 /// </summary>
 public class WorldUIController : GameUIController {
 	public DatePanelController _datePanel;
+	public KingdomPanelController _kingdomPanel;
+	public ArmyPanelController _armyPanel;
+	public DirectionsController _directions;
+	public GameMenuController _gameMenu;
 
 	private MoveAbility _move = new MoveAbility();
 
@@ -37,10 +41,30 @@ public class WorldUIController : GameUIController {
 
 	public void Refresh() {
 		_datePanel.SetRound(_roundNumber);
+		_kingdomPanel.RecreateArmies(_currentPlayer);
+		_kingdomPanel.RecreateTowns(_currentPlayer);
+	}
+
+	public void OnMenu() {
+		_gameMenu.Open();
+	}
+
+	public override void ShowUserInterface() {
+		base.ShowUserInterface();
+		_directions.Show();
+	}
+
+	public override void HideUserInterface() {
+		base.HideUserInterface();
+		_directions.Hide();
 	}
 
 	public void SelectTown(TownController town, bool moveCamera) {
-		throw new System.NotImplementedException();
+		SelectUnit(null);
+
+		if (moveCamera) {
+			MoveCamera(town);
+		}
 	}
 
 	public override void SelectUnit(GameObject selection, bool moveCamera = false) {
@@ -51,6 +75,7 @@ public class WorldUIController : GameUIController {
 		}
 
 		base.SelectUnit(selection, moveCamera);
+		_armyPanel.SetArmy(army);
 
 		if (moveCamera) {
 			MoveCamera(_selectedUnit);
@@ -72,6 +97,7 @@ public class WorldUIController : GameUIController {
 		_game.SaveGame(folder + "autosave.dat");
 
 		Refresh();
+		ShowUserInterface();
 		Modals.Open(NewTurnWindow.Create(this, delegate {
 			foreach (var window in ((HumanPlayer)playing).TakeEvents()) {
 				Modals.Open(window);

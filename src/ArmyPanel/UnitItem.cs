@@ -69,8 +69,8 @@ public class UnitItem : DragAndDrop.Item, IPointerClickHandler, IPointerDownHand
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        // Also counts as a click when the long press already fired and reset the time to -1.
-        if( ! eventData.dragging && (_pointerPressedTime < 0 || Time.time < _pointerPressedTime + 0.3f))
+        // No click when the long press already fired and reset the time to -1.
+        if( ! eventData.dragging && Time.time < _pointerPressedTime + 0.3f)
             OnClick();
         _pointerPressedTime = -1;
     }
