@@ -39,10 +39,10 @@ public class ArmyController : MovingUnitController {
 	}
 
 	/// <summary>
-	/// Units (not stacks) of the living stacks that match.
+	/// The living stacks that match.
 	/// </summary>
 	public int GetUnitsCount(System.Predicate<ArmyUnit> predicate) {
-		return _units.Where(unit => unit != null && !unit._desc.IsDead() && predicate(unit)).Sum(unit => unit._desc.GetCount());
+		return _units.Count(unit => unit != null && !unit._desc.IsDead() && predicate(unit));
 	}
 
 	/// <summary>

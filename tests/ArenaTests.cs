@@ -9,15 +9,7 @@ public class ArenaTests
 	const string M = "canvas/modals/";
 	static WorldUIController _ui;
 
-	static void Arena()
-	{
-		Host.Reset();
-		GameConfiguration._mapNode = null;
-		Host.LoadScene("arena");
-		Host.Frame();
-		Tap("newTurnWindow(Clone)/continue");
-		_ui = Host.Find("canvas/worldUI").GetComponent<WorldUIController>();
-	}
+	static void Arena() { _ui = TestSetup.Arena(); }
 
 	static void Tap(string path) { Host.Tap(Host.Find(M + path)); }
 	static string T(string path) { return Host.Find(M + path).GetComponent<Text>().text; }

@@ -13,15 +13,7 @@ public class BattleTests
 		return _game._players.Player(player)._armies.GetChild(i).GetComponent<ArmyController>();
 	}
 
-	static void Arena()
-	{
-		Host.Reset();
-		GameConfiguration._mapNode = null;
-		Host.LoadScene("arena");
-		Host.Frame();
-		Host.Tap(Host.Find(M + "newTurnWindow(Clone)/continue"));
-		_game = Host.Find("game").GetComponent<GameController>();
-	}
+	static void Arena() { _game = TestSetup.Arena()._game; }
 
 	static void Fight(ArmyController attacker, ArmyController defender, string button)
 	{

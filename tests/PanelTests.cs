@@ -7,15 +7,7 @@ public class PanelTests
 	const string U = "canvas/worldUI/", L = U + "kingdom/armyItems/layout/", S = U + "army/slots/slot", M = "canvas/modals/", G = "canvas/gameMenu/";
 	static WorldUIController _ui;
 
-	static void Arena()
-	{
-		Host.Reset();
-		GameConfiguration._mapNode = null;
-		Host.LoadScene("arena");
-		Host.Frame();
-		Tap(M + "newTurnWindow(Clone)/continue");
-		_ui = F(U).GetComponent<WorldUIController>();
-	}
+	static void Arena() { _ui = TestSetup.Arena(); }
 
 	static void Tap(string path) { Host.Tap(F(path)); }
 	static string T(string path) { return F(path).GetComponent<Text>().text; }
@@ -27,7 +19,7 @@ public class PanelTests
 	public void KingdomPanel()
 	{
 		Arena();
-		Assert.Equal("19", T(L + "army(Clone)/level1"));
+		Assert.Equal("3", T(L + "army(Clone)/level1"));
 		Assert.Equal(1, F(L + "army(Clone)/moveBar").GetComponent<Image>().material.GetFloat("_progress"));
 		Tap(L + "army(Clone)[1]");
 		Assert.Equal("Scouts", _ui.SelectedUnit().name);

@@ -22,4 +22,17 @@ static class TestSetup
 		Host.Output = line => { };
 		Host.Boot(typeof(GameConfiguration).Assembly);
 	}
+
+	/// <summary>
+	/// The arena on the default map, its first new-turn window closed; returns the world UI.
+	/// </summary>
+	public static WorldUIController Arena()
+	{
+		Host.Reset();
+		GameConfiguration._mapNode = null;
+		Host.LoadScene("arena");
+		Host.Frame();
+		Host.Tap(Host.Find("canvas/modals/newTurnWindow(Clone)/continue"));
+		return Host.Find("canvas/worldUI").GetComponent<WorldUIController>();
+	}
 }

@@ -178,7 +178,7 @@ public class WorldModelTests
 
 		Assert.Equal(ArmyController.SlotsCount, army.GetUnits().Count);
 		Assert.Null(army.GetUnits()[3]);
-		Assert.Equal(19, army.GetUnitsCount(unit => unit._desc.Level == 1));
+		Assert.Equal(3, army.GetUnitsCount(unit => unit._desc.Level == 1));
 
 		army.Moves = 0;
 		game.NextPlayer(game._players.Player(1));
