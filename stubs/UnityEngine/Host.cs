@@ -261,7 +261,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Copies a tree: every serialized field of a game component (public or [SerializeField]) and every
+		/// Copies a tree: every public field of a game component and every
 		/// field of an engine component; references into the tree point into the copy.
 		/// </summary>
 		internal static Object Instantiate(Object original, Transform parent)
