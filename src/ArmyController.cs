@@ -46,15 +46,15 @@ public class ArmyController : MovingUnitController {
 	}
 
 	/// <summary>
-	/// Moves left this turn: the army goes as far as its slowest living stack.
+	/// Moves left this turn: the army goes as far as its slowest living stack; with none, 0.
 	/// </summary>
 	public int Moves {
-		get { return LivingUnits().Min(unit => unit.GetMoves()); }
+		get { return LivingUnits().Select(unit => unit.GetMoves()).DefaultIfEmpty().Min(); }
 		set { LivingUnits().ForEach(unit => unit._moves = value); }
 	}
 
 	public int GetMaxMoves() {
-		return LivingUnits().Min(unit => unit.GetMaxMoves());
+		return LivingUnits().Select(unit => unit.GetMaxMoves()).DefaultIfEmpty().Min();
 	}
 
 	public void RefillMoves() {

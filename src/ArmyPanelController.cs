@@ -29,7 +29,8 @@ public class ArmyPanelController : PanelController, IArmyAdapterListener {
 	}
 
 	/// <summary>
-	/// The slots are filled again once a split is over, so a stack split off shows.
+	/// The slots are filled again once a split is over, so a stack split off shows. Every move,
+	/// swap and split ends here, so the kingdom panel follows them.
 	/// </summary>
 	public void HideSplitBar() {
 		_splitBar.Hide();
@@ -39,6 +40,7 @@ public class ArmyPanelController : PanelController, IArmyAdapterListener {
 		}
 
 		_splitting = false;
+		((WorldUIController)_gui).Refresh();
 	}
 
 	public void OnClickItem(ArmyController.ArmyUnit unit, bool isLong) {

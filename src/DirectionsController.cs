@@ -37,9 +37,6 @@ public class DirectionsController : MonoBehaviour
 
         var army = player.GetHeroArmy();
 
-        if(army == null)
-            return;
-
         _cursor.SetTarget(army != null ? army.transform : null);
     }
 }

@@ -137,7 +137,7 @@ class EventController {
 
     public static void OnTownUpgrade(TownController town, Town.Construction status) {
 
-        town.GetOwner().AddNews("Necropolis has been upgraded to " + status._title + ".", town.GetOwner(), town.transform);
+        town.GetOwner().AddNews(town.name + " has been upgraded to " + status._title + ".", town.GetOwner(), town.transform);
         town.Upgrade();
 
         Debug.Log("Player " + town.GetOwner().name + " upgrade city to " + status._title + ". Money left: " + town.GetOwner().GetGold());
@@ -145,7 +145,7 @@ class EventController {
 
     public static void OnTownMigrate(TownController town, Town.Construction status) {
 
-        town.GetOwner().AddNews("Necropolis has migrate to " + town.GetOwner().GetFaction().GetTitle() + ".", town.GetOwner(), town.transform);
+        town.GetOwner().AddNews(town.name + " has migrate to " + town.GetOwner().GetFaction().GetTitle() + ".", town.GetOwner(), town.transform);
         town.Migrate();
 
         Debug.Log("Player " + town.GetOwner().name + " migrace to " + town.GetOwner().GetFaction().GetTitle());

@@ -46,6 +46,7 @@ public class ExplorablePlaceController : OwnedObjectController {
 		}
 
 		Modals.Open(RewardModal.Create(_reward, hero != null ? _experience : 0));
+		GetComponentInParent<GameController>()._worldUI.Refresh();
 	}
 
 	public override void Load(XmlElement node, GameController game) {

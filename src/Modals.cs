@@ -116,15 +116,20 @@ public class Modals : MonoBehaviour, IResolutionHandler
 	{
 		Modals instance = GetInstance();
 
-		// Stops at index 1, so the first child, assumed to be the input blocker, is kept. Children
-		// are detached before Destroy so the child count drops at once.
-		for(int i = instance.transform.childCount - 1; i > 0; i --)
+		// The input blocker is kept wherever it stands. Children are detached before Destroy so the
+		// child count drops at once.
+		for(int i = instance.transform.childCount - 1; i >= 0; i --)
 		{
 			Transform child = instance.transform.GetChild(i);
+
+			if(child.gameObject == instance._inputBlocker)
+				continue;
 
 			child.SetParent(null);
 			Destroy(child.gameObject);
 		}
+
+		UpdateChanges();
 	}
 
 	public virtual void OnChangeResolution(Vector2 resolution)

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Walks an army along a path, a hex and a move at a time. On the last hex it visits the place
-/// there; an enemy army or a defended enemy town there is fought from the hex before it.
+/// there; an enemy army or a defended enemy town on the way is fought from the hex before it, and
+/// the walk ends there.
 /// </summary>
 public class MoveAction : IAction {
 	private const float StepTime = 0.25f;
@@ -39,6 +40,7 @@ public class MoveAction : IAction {
 
 		if (enemy) {
 			Modals.Open(BattleWindow.Create(_game, _army, enemy, _army.GetHex()));
+			_path.Clear();
 			return;
 		}
 

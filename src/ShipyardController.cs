@@ -27,5 +27,6 @@ public class ShipyardController : OwnedObjectController {
 		doc.DocumentElement.SetAttribute("y", hex._y.ToString());
 
 		game.Spawn(doc.DocumentElement, GetOwner());
+		game._worldUI.Refresh();
 	}
 }

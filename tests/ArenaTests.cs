@@ -3,16 +3,15 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestSetup;
 
 public class ArenaTests
 {
-	const string M = "canvas/modals/";
+	const string M = "canvas/modals/", L = "canvas/worldUI/kingdom/armyItems/layout/";
 	static WorldUIController _ui;
 
 	static void Arena() { _ui = TestSetup.Arena(); }
 
-	static void Tap(string path) { Host.Tap(Host.Find(M + path)); }
-	static string T(string path) { return Host.Find(M + path).GetComponent<Text>().text; }
 	static HexagonController Hex(int x, int y) { return _ui._playground.GetHexAt(x, y); }
 	static Vector2 At(Vector3 p) { return Camera.main.WorldToScreenPoint(p); }
 
@@ -44,8 +43,8 @@ public class ArenaTests
 	{
 		Arena();
 		Click(6, 3);
-		Assert.Equal("Army of Enemy", T("armyWindow(Clone)/title"));
-		Tap("armyWindow(Clone)/close");
+		Assert.Equal("Army of Enemy", T(M + "armyWindow(Clone)/title"));
+		Tap(M + "armyWindow(Clone)/close");
 		Click(1, 1);
 		var ranger = (ArmyController)_ui.SelectedUnit();
 		Click(1, 4);
@@ -71,11 +70,11 @@ public class ArenaTests
 		Host.Press(p.x, p.y);
 		Host.Run(0.4f);
 		Host.Release(p.x, p.y);
-		Assert.Equal("Standing Stones", T("placeWindow(Clone)/title"));
-		Assert.StartsWith("Old stones", T("placeWindow(Clone)/text"));
+		Assert.Equal("Standing Stones", T(M + "placeWindow(Clone)/title"));
+		Assert.StartsWith("Old stones", T(M + "placeWindow(Clone)/text"));
 		Click(1, 1);
 		Assert.Null(_ui.SelectedUnit());
-		Tap("placeWindow(Clone)/continue");
+		Tap(M + "placeWindow(Clone)/continue");
 		_ui.SetPlayer(_ui._game._players.Player(1));
 		Click(6, 3);
 		Assert.Null(_ui.SelectedUnit());
@@ -98,13 +97,13 @@ public class ArenaTests
 		const string W = "blackMarketWindow(Clone)/";
 		Arena();
 		var player = Walk(2, 3, 3, 4).GetOwner();
-		Assert.Equal("200", T(W + "slot0/price"));
-		Tap(W + "slot0/item/artifactItem(Clone)");
-		Tap("artifactBuy(Clone)/buy");
+		Assert.Equal("200", T(M + W + "slot0/price"));
+		Tap(M + W + "slot0/item/artifactItem(Clone)");
+		Tap(M + "artifactBuy(Clone)/buy");
 		Assert.Equal(100, player.GetGold());
 		Assert.Null(Host.Find(M + W + "slot0/price"));
-		Tap(W + "slot1/item/artifactItem(Clone)");
-		Tap("artifactBuy(Clone)/buy");
+		Tap(M + W + "slot1/item/artifactItem(Clone)");
+		Tap(M + "artifactBuy(Clone)/buy");
 		Assert.Equal(100, player.GetGold());
 		Assert.NotNull(Host.Find(M + W + "slot1/price").GetComponent<FX.InsufficientResourcesEffect>());
 	}
@@ -115,12 +114,13 @@ public class ArenaTests
 		Arena();
 		var player = Walk(2, 3, 1, 5).GetOwner();
 		player.AddGold(-250);
-		Tap("shipyardWindow(Clone)/purchase");
-		Assert.Equal("50 / 100", T("shipyardWindow(Clone)/cost/resource(Clone)/amount"));
+		Tap(M + "shipyardWindow(Clone)/purchase");
+		Assert.Equal("50 / 100", T(M + "shipyardWindow(Clone)/cost/resource(Clone)/amount"));
 		player.AddGold(50);
-		Tap("shipyardWindow(Clone)/purchase");
+		Tap(M + "shipyardWindow(Clone)/purchase");
 		Assert.Equal(0, player.GetGold());
 		Assert.Equal(3, player._armies.childCount);
+		Assert.NotNull(Host.Find(L + "army(Clone)[2]"));
 	}
 
 	[Fact]
@@ -128,16 +128,39 @@ public class ArenaTests
 	{
 		Arena();
 		var player = Walk(1, 1, 5, 1).GetOwner();
-		Assert.StartsWith("Among the stones", T("explorationWindow(Clone)/text"));
-		Tap("explorationWindow(Clone)/continue");
+		Assert.StartsWith("Among the stones", T(M + "explorationWindow(Clone)/text"));
+		Tap(M + "explorationWindow(Clone)/continue");
+		Assert.Equal("150", T(M + "rewardWindow(Clone)/gold"));
 		Assert.Equal(450, player.GetGold());
+		Assert.Equal("1", T(L + "army(Clone)/level2"));
 		Assert.StartsWith("Nothing", ((ExplorablePlaceController)Hex(5, 1).BasedBy).GetInfoText());
 		Modals.ClearModals();
 		Host.Frame();
 		Walk(2, 3, 3, 0);
-		Assert.Equal("200", T("treasureWindow(Clone)/gold"));
+		Assert.Equal("200", T(M + "treasureWindow(Clone)/gold"));
 		Assert.Equal(650, player.GetGold());
 		Assert.Null(Hex(3, 0).BasedBy);
+	}
+
+	[Fact]
+	public void ScrollTeachesASpell()
+	{
+		Arena();
+		var scouts = Walk(2, 3, 5, 5);
+		Assert.Equal("Fireball", T(M + "scrollWindow(Clone)/title"));
+		Assert.Equal("Fireball", Assert.Single(scouts._spells).Name);
+		Assert.Null(Hex(5, 5).BasedBy);
+	}
+
+	[Fact]
+	public void AWalkEndsWhereItsBattleStarts()
+	{
+		Arena();
+		var scouts = (ArmyController)Hex(2, 3)._occupiedBy;
+		EventController.OnUnitMoved(scouts, Hex(6, 4));
+		Walk(6, 4, 7, 5);
+		Assert.Equal("Battle agains Enemy.", T(M + "battleWindow(Clone)/title"));
+		Assert.Same(Hex(6, 4), scouts.GetHex());
 	}
 
 	[Fact]
@@ -147,11 +170,11 @@ public class ArenaTests
 		_ui.CurrentPlayer().AddNews("Hello", null, null);
 		var autosave = TestSetup.DataPath + "/Singleplayer/autosave.dat";
 		File.Delete(autosave);
-		Host.Tap(Host.Find("canvas/worldUI/endTurn"));
-		Assert.Equal("Player's turn. Day 2.", T("newTurnWindow(Clone)/title"));
+		Tap("canvas/worldUI/endTurn");
+		Assert.Equal("Player's turn. Day 2.", T(M + "newTurnWindow(Clone)/title"));
 		Assert.Equal("Tue", Host.Find("canvas/worldUI/date/day").GetComponent<Text>().text);
 		Assert.True(File.Exists(autosave));
-		Tap("newTurnWindow(Clone)/continue");
-		Assert.Equal("Hello", T("eventWindow(Clone)/text"));
+		Tap(M + "newTurnWindow(Clone)/continue");
+		Assert.Equal("Hello", T(M + "eventWindow(Clone)/text"));
 	}
 }

@@ -2,6 +2,7 @@ using System.Xml;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestSetup;
 
 public class BattleTests
 {
@@ -19,16 +20,14 @@ public class BattleTests
 	{
 		Modals.Open(BattleWindow.Create(_game, attacker, defender, _game._map.GetHexAt(1, 2)));
 		if (button != null)
-			Tap(button);
+			Choose(button);
 	}
 
-	static void Tap(string button)
+	static void Choose(string button)
 	{
-		Host.Tap(Host.Find(M + "battleWindow(Clone)/" + button));
+		Tap(M + "battleWindow(Clone)/" + button);
 		Host.Run(1);
 	}
-
-	static string T(string path) { return Host.Find(path).GetComponent<Text>().text; }
 
 	static BattleUnitController Stack(int x) { return (BattleUnitController)Host.Find(B).GetComponent<BattleUIController>()._playground.GetHexAt(x, 0)._occupiedBy; }
 
@@ -46,7 +45,7 @@ public class BattleTests
 		Fight(ranger, Army(2), null);
 		Assert.Equal("Battle agains Independents.", T(M + "battleWindow(Clone)/title"));
 		Assert.NotNull(Host.Find(M + "battleWindow(Clone)/army/slot0/unit(Clone)"));
-		Tap("retreat");
+		Choose("retreat");
 		Assert.Same(ranger, _game._map.GetHexAt(1, 2)._occupiedBy);
 
 		Fight(ranger, Army(2), "automatic");
@@ -68,13 +67,18 @@ public class BattleTests
 
 		var town = _game._players.Player(1)._towns.GetChild(0).GetComponent<TownController>();
 		Army(0, 1).GetUnits()[0]._desc._count = 2;
+		_game._worldUI.SelectUnit(Army(0, 1).gameObject);
 		Fight(Army(0, 1), town._garrison, "automatic");
 		Assert.Equal("Your army has been defeated by garrison.", T(M + "defeatWindow(Clone)/title"));
 		Assert.Equal(1, _game._players.Player(0)._armies.childCount);
+		Assert.Empty(Host.Errors);
 
 		Fight(ranger, town._garrison, "automatic");
 		Assert.Same(_game._players.Player(0), town.GetOwner());
 		Assert.True(_game._players.Player(1).IsDefeated());
+		Assert.Equal("Player has won the game.", T(V + "text"));
+		Assert.Null(Host.Find(M + "levelUpWindow(Clone)"));
+		Assert.NotNull(Host.Find(M + "inputBlocker"));
 	}
 
 	[Fact]

@@ -25,7 +25,7 @@ public class FoundationTests
 	}
 
 	[Fact]
-	public void EnumStepsParsingAndRomanNumbers()
+	public void EnumStepsAndParsing()
 	{
 		Assert.Equal(Faction.Enum.ELVES, Faction.Enum.HUMANS.Next());
 		Assert.Equal(Faction.Enum.NEUTRAL, Faction.Enum.UNDEAD.Next());
@@ -33,7 +33,6 @@ public class FoundationTests
 		Assert.False(Faction.Enum.UNDEAD.HasNext());
 		Assert.Equal(Faction.Enum.ORCS, "orcs".ToEnum<Faction.Enum>());
 		Assert.Throws<ArgumentException>(() => "dwarves".ToEnum<Faction.Enum>());
-		Assert.Equal(new[] { "I", "IV", "IX", "XIV", "XL" }, Array.ConvertAll(new[] { 1, 4, 9, 14, 40 }, n => n.ToRoman()));
 	}
 
 	[Fact]

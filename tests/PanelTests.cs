@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestSetup;
 
 public class PanelTests
 {
@@ -9,8 +10,6 @@ public class PanelTests
 
 	static void Arena() { _ui = TestSetup.Arena(); }
 
-	static void Tap(string path) { Host.Tap(F(path)); }
-	static string T(string path) { return F(path).GetComponent<Text>().text; }
 	static GameObject F(string path) { return Host.Find(path); }
 	static void Save() { Tap(U + "menu"); Tap(G + "main/save"); Tap(G + "saved/save/slot1"); Tap(G + "saved/save/slot1"); }
 	static float X() { return Camera.main.transform.position.x; }
@@ -50,6 +49,7 @@ public class PanelTests
 		Assert.Equal(3, units[1]._desc._count);
 		Tap(U + "army/splitBlocker");
 		Assert.Equal("3", T(S + "1/unit(Clone)/count"));
+		Assert.Equal("4", T(L + "army(Clone)/level1"));
 		Host.DragTo(F(S + "2/unit(Clone)"), F(S + "3"));
 		Assert.Same(archers, units[2]);
 		Tap(S + "0/unit(Clone)");
@@ -69,6 +69,10 @@ public class PanelTests
 		var d = Camera.main.WorldToScreenPoint(_ui.CurrentPlayer().GetHeroArmy().transform.position) - cursor.position;
 		Assert.Equal(Mathf.Atan2(d.y, d.x) * Mathf.Rad2Deg, cursor.eulerAngles.z, 3);
 		Tap(U + "menu");
+		Assert.Null(F(U + "directions/cursor"));
+		Tap(G);
+		_ui.CurrentPlayer().GetHeroArmy().Remove();
+		Host.Frame();
 		Assert.Null(F(U + "directions/cursor"));
 	}
 
@@ -100,7 +104,10 @@ public class PanelTests
 		Tap(M + "newTurnWindow(Clone)/continue");
 		Assert.Equal(300, F(U).GetComponent<WorldUIController>().CurrentPlayer().GetGold());
 		Tap(U + "menu");
+		Assert.Contains("sounds/Notification", Host.Sounds);
 		Tap(G + "main/quit");
+		Host.Tap(F(G + "main/quit"));
+		Assert.Null(F(M + "yesNoWindow(Clone)[1]"));
 		Assert.Equal("Do you really want to quit game?", T(M + "yesNoWindow(Clone)/text"));
 		Tap(M + "yesNoWindow(Clone)/yes");
 		Assert.Equal("mainMenu", Host.Scene);

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -31,8 +32,19 @@ static class TestSetup
 		Host.Reset();
 		GameConfiguration._mapNode = null;
 		Host.LoadScene("arena");
-		Host.Frame();
-		Host.Tap(Host.Find("canvas/modals/newTurnWindow(Clone)/continue"));
+		Tap("canvas/modals/newTurnWindow(Clone)/continue");
 		return Host.Find("canvas/worldUI").GetComponent<WorldUIController>();
+	}
+
+	public static string T(string path) { return Host.Find(path).GetComponent<Text>().text; }
+
+	/// <summary>
+	/// Taps the object at the path a moment after the last tap, as a person does: a button takes
+	/// no second tap within 0.2 s.
+	/// </summary>
+	public static void Tap(string path)
+	{
+		Host.Run(0.2f);
+		Host.Tap(Host.Find(path));
 	}
 }

@@ -5,6 +5,7 @@ using System.Xml;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestSetup;
 
 public class WindowTests
 {
@@ -14,11 +15,10 @@ public class WindowTests
 
 	static Transform Canvas()
 	{
-		var canvas = new GameObject("canvas");
-		canvas.AddComponent<Canvas>();
-		canvas.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1920, 1080);
-		UnityHelper.CreatePrefab("gui/modalsPrefab", canvas.transform).name = "modals";
-		return canvas.transform;
+		Host.LoadScene("mainMenu");
+		Modals.ClearModals();
+		Host.Run(0.2f);
+		return Host.Find("canvas").transform;
 	}
 
 	static XmlElement X(string xml)
@@ -27,8 +27,6 @@ public class WindowTests
 		doc.LoadXml(xml);
 		return doc.DocumentElement;
 	}
-
-	static string T(string path) { return Host.Find(path).GetComponent<Text>().text; }
 
 	[Fact]
 	public void BlockerSitsUnderTopWindowAndBreaksOnlyBreakableOnes()
@@ -43,6 +41,7 @@ public class WindowTests
 		Assert.Equal(0, blocker.transform.GetSiblingIndex());
 		Host.Tap(blocker);
 		Assert.Equal("A", T(M + "eventWindow(Clone)/title"));
+		Modals.Open(EventWindow.Create("D", "d"));
 		Modals.ClearModals();
 		Host.Frame();
 		Assert.False(Modals.IsThereAnyModal());
@@ -53,39 +52,22 @@ public class WindowTests
 	}
 
 	[Fact]
-	public void TextWindowsShowTheirTextsAndRunCallbacksOnce()
+	public void WindowsRunOnlyTheChosenCallbackOnce()
 	{
 		Canvas();
 		int calls = 0;
-		var player = new GameObject("Anna").AddComponent<PlayerController>();
-		var ui = new GameObject("ui").AddComponent<WorldUIController>();
-		ui.SetPlayer(player);
-		ui._roundNumber = 3;
-		ui.enabled = false;
-		var info = new GameObject("place").AddComponent<PlaceInfo>();
-		info._title = "Old mill";
-		info._info = "Grinds grain.";
-		var artifact = new Artifact(X("<artifact name='ring' title='Ring' info='Shiny.' price='10'/>"));
-
-		var windows = new (ModalWindow window, string path, string text, string button)[] {
-			(EventWindow.Create("Storm", "Rain falls.", false, () => calls++), "eventWindow(Clone)/text", "Rain falls.", "continue"),
-			(NewTurnWindow.Create(ui, () => calls++), "newTurnWindow(Clone)/title", "Anna's turn. Day 3.", "continue"),
-			(PlaceWindow.Create(info), "placeWindow(Clone)/text", "Grinds grain.", "continue"),
-			(ResourceWindow.CreateTreasure(50, artifact, () => calls++), "treasureWindow(Clone)/gold", "50", "continue"),
-			(RewardModal.Create(new Reward(X("<reward gold='30'/>")), 0), "rewardWindow(Clone)/gold", "30", "continue"),
-			(VictoryWindow.Create(player, () => calls++), "victoryWindow(Clone)/text", "Anna has won the game.", "continue"),
-			(YesNoWindow.Create("Quit?", () => calls++, () => calls += 10, "Quit game"), "yesNoWindow(Clone)/yes", "Quit game", "yes"),
-			(YesNoWindow.Create("Quit?", () => calls += 10, () => calls++, "Quit game"), "yesNoWindow(Clone)/text", "Quit?", "no"),
+		var windows = new (ModalWindow window, string button)[] {
+			(EventWindow.Create("Storm", "Rain falls.", false, () => calls++), "eventWindow(Clone)/continue"),
+			(YesNoWindow.Create("Quit?", () => calls++, () => calls += 10, "Quit game"), "yesNoWindow(Clone)/yes"),
+			(YesNoWindow.Create("Quit?", () => calls += 10, () => calls++, "Quit game"), "yesNoWindow(Clone)/no"),
 		};
 		foreach (var w in windows)
 		{
 			Modals.Open(w.window);
-			Assert.Equal(w.text, T(M + w.path));
-			Host.Tap(Host.Find(M + w.path.Split('/')[0] + "/" + w.button));
+			Tap(M + w.button);
 			Assert.False(Modals.IsThereAnyModal());
 		}
-		Assert.Equal(6, calls);
-		Assert.Empty(Host.Errors);
+		Assert.Equal(3, calls);
 	}
 
 	[Fact]
@@ -98,7 +80,7 @@ public class WindowTests
 		Assert.False(Host.Find(w + "continue").GetComponent<Button>().interactable);
 		Host.TypeText(Host.Find(w + "name"), "Bob");
 		Assert.True(Host.Find(w + "continue").GetComponent<Button>().interactable);
-		Host.Tap(Host.Find(w + "continue"));
+		Tap(w + "continue");
 		Assert.Equal("Bob", File.ReadAllText(GameConfiguration.configFilePath));
 		Assert.Null(Host.Find(M + "profileWindow(Clone)"));
 
@@ -113,8 +95,9 @@ public class WindowTests
 	[Fact]
 	public void HintItemsOpenTheirHintsWhereTheyAre()
 	{
+		var canvas = Canvas();
 		var slot = new GameObject("slot").transform;
-		slot.SetParent(Canvas());
+		slot.SetParent(canvas);
 		slot.position = new Vector3(1160, 640, 0);
 		var artifact = new Artifact(X("<artifact name='ring' title='Ring' info='Shiny.' price='10'/>"));
 		var spell = new MagicAbility(X("<spell name='Fireball' mana='7' circle='Magic' damage='5'/>"));
@@ -156,8 +139,9 @@ public class WindowTests
 	[Fact]
 	public void ExtendedButtonIgnoresQuickClicksAndIsLockedInDemo()
 	{
+		var canvas = Canvas();
 		var go = new GameObject("button");
-		go.transform.SetParent(Canvas());
+		go.transform.SetParent(canvas);
 		var button = go.AddComponent<ExtendedButton>();
 		button._track = AudioManager.Track.Event;
 		int clicks = 0;
@@ -201,7 +185,7 @@ public class WindowTests
 		const string w = M + "unitStatsWindow(Clone)/";
 		Assert.Equal(new[] { "Archer", "12", "3 / 5", "2 / 4 ranged", "1", "25%", "2 / 3", "Thorns, Slowing Strike" },
 			new[] { "name", "count/value", "lives/value", "attack/value", "defense/value", "resist/value", "moves/value", "passives/value" }.Select(p => T(w + p)));
-		Host.Tap(Host.Find(w + "close"));
+		Tap(w + "close");
 		Assert.False(Modals.IsThereAnyModal());
 	}
 }

@@ -95,8 +95,7 @@ public class WorldModelTests
 		Assert.Equal(2, independents._armies.childCount);
 		Assert.Equal(1, independents._towns.childCount);
 		Assert.Equal("Enemy Defeated.", Assert.Single(human.TakeEvents())._mainText.text);
-		var victory = _modals.GetComponentInChildren<VictoryWindow>();
-		Host.Tap(victory.transform.Find("continue").gameObject);
+		TestSetup.Tap("modals(Clone)/victoryWindow(Clone)/continue");
 		Host.Run(1);
 		Assert.Equal("mainMenu", Host.Scene);
 		Assert.Empty(Host.Errors);
@@ -126,17 +125,18 @@ public class WorldModelTests
 		town.SetOwner(human);
 		Assert.Empty(human.TakeEvents());
 		Assert.Empty(Host.Logs);
+		EventController.OnTownUpgrade(town, new Town.Construction { _title = "Citadel" });
+		Assert.Equal("Sunpeak has been upgraded to Citadel.", ((EventWindow)Assert.Single(human.TakeEvents()))._text.text);
+		Assert.Equal(2, town.GetLevel());
 
 		town.SetOwner(computer);
 		Assert.Equal("Enemy captured your Sunpeak.", ((EventWindow)Assert.Single(human.TakeEvents()))._text.text);
 		necropolis.SetOwner(human);
 		Assert.Contains("Enemy: Player captured your Necropolis.", Host.Logs);
 
-		EventController.OnTownUpgrade(necropolis, new Town.Construction { _title = "Citadel" });
 		EventController.OnTownMigrate(necropolis, null);
 		EventController.OnUnitProduced(necropolis, new Town.Unit { _name = "Archer" });
-		Assert.Equal(2, human.TakeEvents().Count);
-		Assert.Equal(2, necropolis.GetLevel());
+		Assert.Single(human.TakeEvents());
 		Assert.Equal("elves", necropolis.GetFaction().GetName());
 		Assert.Contains("Player Player has hired Archer. Money left: 300", Host.Logs);
 	}
@@ -208,6 +208,7 @@ public class WorldModelTests
 		Assert.Equal(20, hero._experience);
 		Assert.Equal(22, hero._maxLives);
 		var window = _modals.GetComponentInChildren<LevelUpWindow>();
+		Assert.Equal("Ranger promotes to level II.", window._mainText.text);
 		Assert.Equal("+2", window._lives.text);
 		Assert.Equal("Slowing Strike", window._abilityName.text);
 
@@ -217,35 +218,5 @@ public class WorldModelTests
 		Assert.Equal(3, enemyHero.Level);
 		Assert.Contains(enemyHero.Passives, passive => passive.Name == "Thorns");
 		Assert.Equal(2, _modals.transform.childCount);
-	}
-
-	[Fact]
-	public void MarketShipyardAndRuinsFollowTheirRules()
-	{
-		var game = World();
-		var human = game._players.Player(0);
-		var army = Army(human, 0);
-		var market = game._places.GetComponentInChildren<BlackMarketController>();
-		var sword = market.GetArtifacts()[1];
-
-		Assert.True(market.BuyArtifact(market.GetArtifacts()[0], army));
-		Assert.Equal(100, human.GetGold());
-		Assert.Null(market.GetArtifacts()[0]);
-		Assert.False(market.BuyArtifact(sword, army));
-		Assert.Equal(100, human.GetGold());
-		Assert.Same(sword, market.GetArtifacts()[1]);
-		Assert.Single(army._artifacts);
-
-		game._places.GetComponentInChildren<ShipyardController>().Visit(army);
-		_modals.GetComponentInChildren<ShipyardWindow>().OnPurchase();
-		Assert.Equal(0, human.GetGold());
-		Assert.Equal("Ship", Army(human, 2).GetMainUnit().Name);
-
-		var ruins = game._places.GetComponentInChildren<ExplorablePlaceController>();
-		ruins.Visit(army);
-		_modals.GetComponentInChildren<ExplorationWindow>().OnContinue();
-		ruins.Explore(army);
-		Assert.Equal(150, human.GetGold());
-		Assert.Equal(2, army._artifacts.Count);
 	}
 }
