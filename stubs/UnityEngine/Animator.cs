@@ -3,8 +3,7 @@
 //   transitions="Close:End,Show:Shown"  trigger:state pairs; a set trigger that has one moves the state there
 //                                       on the next update and is consumed; any other trigger stays set
 //                                       (until ResetTrigger) and does nothing
-//   state="Idle"                        the entry state (default "Entry")
-//   endAfter="0.5" next="End"           the entry state moves to `next` once it has lasted that many seconds
+//   endAfter="0.5" next="End"           the entry state "Entry" moves to `next` once it has lasted that many seconds
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -17,10 +16,10 @@ namespace UnityEngine {
 	}
 
 	public class Animator : Behaviour {
-		public string transitions = "", state = "Entry", next = "";
+		public string transitions = "", next = "";
 		public float endAfter;
 		List<string> _triggers = new List<string>();
-		string _current;
+		string _current = "Entry";
 		float _time;
 
 		public void SetTrigger(string name) {
@@ -30,12 +29,11 @@ namespace UnityEngine {
 
 		public void ResetTrigger(string name) { _triggers.Remove(name); }
 
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo(_current ?? state); }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo(_current); }
 
 		void Update() {
-			_current = _current ?? state;
 			_time += Time.deltaTime;
-			if(endAfter > 0 && _current == state && _time >= endAfter) {
+			if(endAfter > 0 && _current == "Entry" && _time >= endAfter) {
 				Go(next);
 				return;
 			}

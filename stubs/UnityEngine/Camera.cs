@@ -65,18 +65,15 @@ namespace UnityEngine {
 	}
 
 	public abstract class Collider : Component {
-		public bool enabled = true;
-
 		internal abstract bool Raycast(Ray ray, out float distance);
 	}
 
-	/// <summary>A sphere of `radius` around transform.position + `center`.</summary>
+	/// <summary>A sphere of `radius` around transform.position.</summary>
 	public class SphereCollider : Collider {
-		public Vector3 center;
 		public float radius = 0.5f;
 
 		internal override bool Raycast(Ray ray, out float distance) {
-			var offset = ray.origin - (transform.position + center);
+			var offset = ray.origin - transform.position;
 			float b = Ray.Dot(offset, ray.direction), d = b * b - Ray.Dot(offset, offset) + radius * radius;
 			distance = d < 0 ? -1 : -b - System.MathF.Sqrt(d);
 			return distance >= 0;
@@ -84,11 +81,11 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		/// <summary>Every enabled collider on an active object that the ray hits, in no order.</summary>
+		/// <summary>Every collider on an active object that the ray hits, in no order.</summary>
 		public static RaycastHit[] RaycastAll(Ray ray) {
 			var hits = new List<RaycastHit>();
 			foreach(var collider in Host.All<Collider>())
-				if(collider.enabled && collider.Raycast(ray, out var distance))
+				if(collider.Raycast(ray, out var distance))
 					hits.Add(new RaycastHit { collider = collider, distance = distance, point = ray.GetPoint(distance) });
 			return hits.ToArray();
 		}

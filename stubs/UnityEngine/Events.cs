@@ -6,16 +6,16 @@ using System.Reflection;
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
 
 	/// <summary>
 	/// Persistent listeners come from a prefab as a method name, called on the nearest component of the
 	/// owner object or its parents that has it; runtime listeners are added in code.
 	/// </summary>
-	public abstract class UnityEventBase
+	public class UnityEvent
 	{
 		internal List<GameObject> _owners = new List<GameObject>();
 		internal List<string> _methods = new List<string>();
+		List<UnityAction> _listeners = new List<UnityAction>();
 
 		internal void AddPersistent(GameObject owner, string method)
 		{
@@ -23,7 +23,10 @@ namespace UnityEngine.Events
 			_methods.Add(method);
 		}
 
-		protected void InvokePersistent(object[] args)
+		public void AddListener(UnityAction call) { _listeners.Add(call); }
+		public void RemoveListener(UnityAction call) { _listeners.Remove(call); }
+
+		public void Invoke()
 		{
 			for (int i = 0; i < _methods.Count; i++)
 			{
@@ -31,55 +34,27 @@ namespace UnityEngine.Events
 				for (var t = _owners[i].transform; t != null && !called; t = t.parent)
 					foreach (var c in t.gameObject._components)
 					{
-						var method = FindMethod(c.GetType(), _methods[i], args.Length);
+						var method = FindMethod(c.GetType(), _methods[i]);
 						if (method == null)
 							continue;
-						method.Invoke(c, method.GetParameters().Length == 0 ? null : args);
+						method.Invoke(c, null);
 						called = true;
 						break;
 					}
 				if (!called)
 					Host.Log("no method " + _methods[i] + " above " + _owners[i].name);
 			}
-		}
-
-		static MethodInfo FindMethod(Type type, string name, int argCount)
-		{
-			for (; type != null; type = type.BaseType)
-				foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == name && m.GetParameters().Length <= argCount)
-						return m;
-			return null;
-		}
-	}
-
-	public class UnityEvent : UnityEventBase
-	{
-		List<UnityAction> _listeners = new List<UnityAction>();
-
-		public void AddListener(UnityAction call) { _listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { _listeners.Remove(call); }
-
-		public void Invoke()
-		{
-			InvokePersistent(new object[0]);
 			foreach (var call in _listeners.ToArray())
 				call();
 		}
-	}
 
-	public class UnityEvent<T0> : UnityEventBase
-	{
-		List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
-
-		public void AddListener(UnityAction<T0> call) { _listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { _listeners.Remove(call); }
-
-		public void Invoke(T0 arg0)
+		static MethodInfo FindMethod(Type type, string name)
 		{
-			InvokePersistent(new object[] { arg0 });
-			foreach (var call in _listeners.ToArray())
-				call(arg0);
+			for (; type != null; type = type.BaseType)
+				foreach (var m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (m.Name == name && m.GetParameters().Length == 0)
+						return m;
+			return null;
 		}
 	}
 }
@@ -96,9 +71,7 @@ namespace UnityEngine.EventSystems
 	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 	public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
 
-	public class BaseEventData { }
-
-	public class PointerEventData : BaseEventData
+	public class PointerEventData
 	{
 		public Vector2 position;
 		public Vector2 pressPosition;

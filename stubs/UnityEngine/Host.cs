@@ -341,20 +341,13 @@ namespace UnityEngine
 			if (value is Object)
 				return map.TryGetValue(value, out mapped) ? mapped : value;
 			var type = value.GetType();
-			if (value is UnityEventBase)
+			if (value is UnityEvent)
 			{
-				var from = (UnityEventBase)value;
-				var to = (UnityEventBase)Activator.CreateInstance(type);
+				var from = (UnityEvent)value;
+				var to = new UnityEvent();
 				for (int i = 0; i < from._methods.Count; i++)
 					to.AddPersistent((GameObject)CloneValue(from._owners[i], map), from._methods[i]);
 				return to;
-			}
-			if (value is Array)
-			{
-				var array = (Array)((Array)value).Clone();
-				for (int i = 0; i < array.Length; i++)
-					array.SetValue(CloneValue(array.GetValue(i), map), i);
-				return array;
 			}
 			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
 			{
@@ -591,7 +584,7 @@ namespace UnityEngine
 		/// <summary>Two fingers for one frame, at their positions and with their moves since the last frame.</summary>
 		public static void Pinch(Vector2 a, Vector2 b, Vector2 deltaA, Vector2 deltaB)
 		{
-			Input._touches = new[] { new Touch { fingerId = 0, position = a, deltaPosition = deltaA }, new Touch { fingerId = 1, position = b, deltaPosition = deltaB } };
+			Input._touches = new[] { new Touch { position = a, deltaPosition = deltaA }, new Touch { position = b, deltaPosition = deltaB } };
 			Frame();
 		}
 

@@ -13,8 +13,6 @@ namespace UnityEngine
 		public virtual string name { get { return _name; } set { _name = value; } }
 
 		public static void Destroy(Object obj, float delay = 0) { Host.Destroy(obj, delay); }
-		public static Object Instantiate(Object original) { return Host.Instantiate(original, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Host.Instantiate(original, parent); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Host.Instantiate(original, null); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Host.Instantiate(original, parent); }
 
@@ -35,8 +33,7 @@ namespace UnityEngine
 		internal bool _template;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-		public GameObject(string name, params Type[] components)
+		public GameObject(string name)
 		{
 			this.name = name;
 			_transform = new RectTransform { _gameObject = this };
@@ -45,8 +42,6 @@ namespace UnityEngine
 				Host._roots.Add(this);
 			else
 				_template = true;
-			foreach (var type in components)
-				AddComponent(type);
 		}
 
 		public Transform transform { get { return _transform; } }
@@ -105,10 +100,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { return _gameObject; } }
 		public Transform transform { get { return _gameObject._transform; } }
 		public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
-		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
 
 		public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -160,7 +153,7 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 		public Vector3 localEulerAngles;
 
-		public Transform parent { get { return _parent; } set { SetParent(value); } }
+		public Transform parent { get { return _parent; } }
 		public int childCount { get { return _children.Count; } }
 
 		public Vector3 position
@@ -214,33 +207,17 @@ namespace UnityEngine
 
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
-		/// <summary>
-		/// A path of child names separated by '/'; a name may end in [n] to take the n-th child of that name.
-		/// </summary>
+		/// <summary>A path of child names separated by '/'.</summary>
 		public Transform Find(string path)
 		{
 			var current = this;
 			foreach (var part in path.Split('/'))
 			{
-				current = current.FindChild(part);
+				current = current._children.Find(child => child._gameObject.name == part);
 				if (current == null)
 					return null;
 			}
 			return current;
-		}
-
-		internal Transform FindChild(string part)
-		{
-			int index = 0, bracket = part.IndexOf('[');
-			if (bracket > 0 && part.EndsWith("]"))
-			{
-				index = int.Parse(part.Substring(bracket + 1, part.Length - bracket - 2));
-				part = part.Substring(0, bracket);
-			}
-			foreach (var child in _children)
-				if (child._gameObject.name == part && index-- == 0)
-					return child;
-			return null;
 		}
 
 		public IEnumerator GetEnumerator() { return new List<Transform>(_children).GetEnumerator(); }
@@ -250,11 +227,7 @@ namespace UnityEngine
 	{
 		public Vector2 sizeDelta;
 
-		public Vector2 anchoredPosition
-		{
-			get { return new Vector2(localPosition.x, localPosition.y); }
-			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-		}
+		public Vector2 anchoredPosition { set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 	}
 
 	public class YieldInstruction { }

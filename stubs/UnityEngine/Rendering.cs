@@ -3,11 +3,11 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public class Texture : Object { public Texture() {} }
+	public class Texture : Object {}
 
-	public class Sprite : Object { public Sprite() {} }
+	public class Sprite : Object {}
 
-	public class AudioClip : Object { public AudioClip() {} }
+	public class AudioClip : Object {}
 
 	/// <summary>Shader values by name (a float is kept as the red of a colour).</summary>
 	public class Material : Object {
@@ -24,7 +24,7 @@ namespace UnityEngine {
 			_values.AddRange(source._values);
 		}
 
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Color color { set { SetColor("_Color", value); } }
 
 		public void SetColor(string key, Color value) {
 			var i = _keys.IndexOf(key);
@@ -33,11 +33,6 @@ namespace UnityEngine {
 				_values.Add(value);
 			} else
 				_values[i] = value;
-		}
-
-		public Color GetColor(string key) {
-			var i = _keys.IndexOf(key);
-			return i < 0 ? Color.white : _values[i];
 		}
 
 		public void SetFloat(string key, float value) { SetColor(key, new Color(value, 0, 0, 0)); }

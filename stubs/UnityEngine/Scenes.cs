@@ -4,7 +4,7 @@ using System.IO;
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 
 	public struct Scene
 	{
@@ -20,7 +20,7 @@ namespace UnityEngine.SceneManagement
 		/// </summary>
 		public static void LoadScene(string sceneName) { Host._pendingScene = sceneName; }
 
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
 			var operation = new AsyncOperation { _scene = sceneName };
 			Host._loads.Add(operation);
@@ -56,7 +56,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 	}

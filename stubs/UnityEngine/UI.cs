@@ -26,20 +26,19 @@ namespace UnityEngine.UI {
 
 	public class Selectable : Behaviour {
 		public bool interactable = true;
-		public bool IsActive() { return isActiveAndEnabled; }
 	}
 
 	public class Button : Selectable, IPointerClickHandler {
 		public UnityEvent onClick = new UnityEvent();
 
 		public virtual void OnPointerClick(PointerEventData eventData) {
-			if(IsActive() && interactable)
+			if(isActiveAndEnabled && interactable)
 				onClick.Invoke();
 		}
 	}
 
 	public class Slider : Selectable {
-		public UnityEvent<float> onValueChanged = new UnityEvent<float>();
+		public UnityEvent onValueChanged = new UnityEvent();
 		float _min, _max = 1, _value;
 
 		public float minValue { get { return _min; } set { _min = value; this.value = _value; } }
@@ -53,7 +52,7 @@ namespace UnityEngine.UI {
 				if(v == _value)
 					return;
 				_value = v;
-				onValueChanged.Invoke(v);
+				onValueChanged.Invoke();
 			}
 		}
 	}
@@ -79,7 +78,7 @@ namespace UnityEngine.UI {
 namespace UnityEngine {
 	/// <summary>A root canvas covers the screen: centred on it, sized to it.</summary>
 	public class Canvas : Behaviour {
-		public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
+		public Rect pixelRect { get { return new Rect { width = Screen.width, height = Screen.height }; } }
 
 		void Awake() { Update(); }
 
