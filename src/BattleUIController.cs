@@ -4,9 +4,13 @@ using UnityEngine;
 /// <summary>
 /// The GameUIController of a manual battle: both armies' living stacks on a small map of its own
 /// while the world is put away; they act in turn, the attacker's and the defender's by slot order.
+/// Each army's row of slots shows its stacks' counts and the acting stack.
 /// </summary>
 public class BattleUIController : GameUIController {
 	public AttackPreviewInfo _preview;
+	public ArmyAdapter _attackerArmy;
+	public ArmyAdapter _defenderArmy;
+	public Transform _spells;
 
 	private MainInputController _input;
 	private ArmyController _attacker;
@@ -57,6 +61,8 @@ public class BattleUIController : GameUIController {
 			}
 		}
 
+		ui._attackerArmy.SetArmy(attacker, null, true);
+		ui._defenderArmy.SetArmy(defender, null, true);
 		ui._camera.Move(ui._playground.GetCenter());
 		ui.EndTurn();
 
@@ -68,8 +74,9 @@ public class BattleUIController : GameUIController {
 	}
 
 	/// <summary>
-	/// The next living stack acts: a human's is selected with its attack, a computer's attacks
-	/// the first enemy stack at once. A side without living stacks ends the battle.
+	/// The next living stack acts: a human's is selected with its attack, and its army's spells are
+	/// listed to be chosen instead; a computer's attacks the first enemy stack at once. A side
+	/// without living stacks ends the battle.
 	/// </summary>
 	public override void EndTurn() {
 		if (_attacker.IsDead() || _defender.IsDead()) {
@@ -86,9 +93,14 @@ public class BattleUIController : GameUIController {
 		_stacks.ForEach(stack => stack._unit._isActive = stack == active);
 		SetPlayer(active.GetOwner());
 		SelectUnit(active.gameObject);
+		UnityHelper.DestroyChildren(_spells);
 
 		if (!_currentPlayer.IsHuman()) {
 			active.MainAttackAbility.DoAction(EnemyHexes()[0].gameObject, this);
+		} else {
+			foreach (var spell in (active.GetOwner() == _attacker.GetOwner() ? _attacker : _defender)._spells) {
+				Modal.SpellItem.Create(_spells, spell, () => OnSelectAbility(spell, active.gameObject));
+			}
 		}
 	}
 

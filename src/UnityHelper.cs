@@ -9,6 +9,7 @@ public static class UnityHelper {
 		var gameObject = Object.Instantiate(prefab, parent);
 		gameObject.transform.position = position;
 		gameObject.name = name;
+		gameObject.SetActive(true);
 		return gameObject;
 	}
 

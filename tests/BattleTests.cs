@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Xml;
 using UnityEngine;
 using UnityEngine.UI;
@@ -125,18 +126,20 @@ public class BattleTests
 		Arena();
 		var doc = new XmlDocument();
 		doc.LoadXml("<spell name='Fireball' circle='Magic' mana='5' damage='12' />");
-		var spell = new MagicAbility(doc.DocumentElement);
+		Army(0)._spells.Add(new MagicAbility(doc.DocumentElement));
 		Fight(Army(0), Army(2), "manual");
-		Host.Find(B).GetComponent<BattleUIController>().OnSelectAbility(spell, Stack(0).gameObject);
+		Assert.Equal("6", T(B + "/defender/slot0/unit(Clone)/count"));
+		Tap(B + "/spells/spellItem(Clone)");
+		Click(0);
+		Assert.NotNull(Stack(0).GetHex().GetComponentInChildren<WrongCursor>());
 		Click(3);
 		Assert.NotNull(Stack(3).GetHex().GetComponentInChildren<TargetCursor>());
 		Click(3);
-		Assert.Equal(4, Stack(3)._stats._count);
+		Assert.Equal("4", T(B + "/defender/slot0/unit(Clone)/count"));
 		Assert.NotNull(Stack(3).GetComponentInChildren<ParticleSystem>());
 		Assert.Equal("burn", Stack(3).GetRenderer().material.name);
-
-		Modal.SpellItem.Create(Host.Find(M).transform, spell).OnClick();
-		Assert.Equal("5", T(M + "spellHint(Clone)/mana"));
+		Host.Frame();
+		Assert.Equal(8, Regex.Matches(Host.Show(), "/trail at").Count);
 		Assert.Empty(Host.Errors);
 	}
 }

@@ -606,7 +606,7 @@ namespace UnityEngine
 			Frame();
 		}
 
-		/// <summary>What a person sees: texts, buttons, world objects on screen, camera effects and new sounds.</summary>
+		/// <summary>What a person sees: texts, buttons, pictures, world objects on screen, camera effects and new sounds.</summary>
 		public static string Show()
 		{
 			var text = new StringBuilder();
@@ -619,6 +619,8 @@ namespace UnityEngine
 				else if (c is Selectable && ((Selectable)c).enabled)
 					text.AppendFormat("{0} {1}{2}\n", c is Slider ? "slider" : c is InputField ? "field" : "button", PathOf(go),
 						(c is Slider ? " = " + ((Slider)c).value : c is InputField ? ": " + ((InputField)c).text : "") + (((Selectable)c).interactable ? "" : " (disabled)"));
+				else if (c is Image && ((Image)c).sprite != null && ((Image)c).IsActive())
+					text.AppendFormat("image {0}: {1}{2}\n", PathOf(go), ((Image)c).sprite.name, ((Image)c).color.g < 1 || ((Image)c).material.color.g < 1 ? " (grey)" : "");
 				else if (c is Renderer && ((Renderer)c).enabled && go.GetComponentInParent<Canvas>() == null)
 				{
 					var p = ScreenPoint(go);

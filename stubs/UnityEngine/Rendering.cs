@@ -24,7 +24,12 @@ namespace UnityEngine {
 			_values.AddRange(source._values);
 		}
 
-		public Color color { set { SetColor("_Color", value); } }
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+
+		public Color GetColor(string key) {
+			var i = _keys.IndexOf(key);
+			return i < 0 ? Color.white : _values[i];
+		}
 
 		public void SetColor(string key, Color value) {
 			var i = _keys.IndexOf(key);
