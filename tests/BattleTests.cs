@@ -140,6 +140,11 @@ public class BattleTests
 		Assert.Equal("burn", Stack(3).GetRenderer().material.name);
 		Host.Frame();
 		Assert.Equal(8, Regex.Matches(Host.Show(), "/trail at").Count);
+		Object.Destroy(Stack(0).GetRenderer());
+		Host.Frame();
+		FX.Enchantment.Create(Stack(0), "burn");
+		Host.Run(1.5f);
+		Assert.Null(Stack(0).GetComponentInChildren<FX.MaterialEnchantment>());
 		Assert.Empty(Host.Errors);
 	}
 }

@@ -58,6 +58,8 @@ public class PanelTests
 		Host.Hold(F(S + "2/unit(Clone)"), 0.5f);
 		Assert.Equal("Archer", T(U + "army/stats/unitStatsWindow(Clone)/name"));
 		Assert.Null(F(M + "unitStatsWindow(Clone)"));
+		Host.Hold(global::ArmyPanel.UnitItem.Create(units[0], F(U).transform).gameObject, 0.5f);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]

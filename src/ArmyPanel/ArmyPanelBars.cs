@@ -34,8 +34,8 @@ public class SplitBar : Bar
         if( ! _isVisible)
             return;
 
-        // When count is 1, min equals max and this divides zero by zero, giving NaN.
-        float ratio = (_slider.value - _slider.minValue) / (_slider.maxValue - _slider.minValue);
+        // When count is 1, min equals max and the fill is empty, as the slider's own position is.
+        float ratio = _slider.maxValue > _slider.minValue ? (_slider.value - _slider.minValue) / (_slider.maxValue - _slider.minValue) : 0;
         _image.fillAmount = ratio;
     }
 }

@@ -36,7 +36,7 @@ public class UnitItem : DragAndDrop.Item, IPointerClickHandler, IPointerDownHand
 		// Materials are copied so tinting one item does not recolour every item sharing the prefab
 		// material.
 		item._icon.material = new Material(item._icon.material);
-		item._backgroundMaterial = new Material(background.material);
+		background.material = item._backgroundMaterial = new Material(background.material);
 		item._unit = unit;
         item._adapter = adapter;
         item._enableActivation = enableActivation;
@@ -108,7 +108,8 @@ public class UnitItem : DragAndDrop.Item, IPointerClickHandler, IPointerDownHand
         // Reset to -1 so the long press fires only once per press.
         if(_pointerPressedTime > 0 && Time.time > _pointerPressedTime + 0.3f)
         {
-            _adapter.OnLongClick(this);
+            if(_adapter != null)
+                _adapter.OnLongClick(this);
             _pointerPressedTime = -1;
         }
     }

@@ -63,11 +63,11 @@ public class Item : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHand
 
 	public virtual void OnEndDrag(PointerEventData eventData)
 	{
+		_canvasRenderer.blocksRaycasts = true;
+		SetRaycastTargets(false);
 		if(_slot == null)
 			return;
 		_slot.ResetPosition();
-		_canvasRenderer.blocksRaycasts = true;
-		SetRaycastTargets(false);
 		// Snaps to the parent, which is the new slot when a drop moved it.
 		transform.position = transform.parent.position;
 	}

@@ -30,15 +30,20 @@ namespace FX {
 
 		public void OnDestroy()
 		{
-			// Puts the unit's original material back when the enchantment goes away.
-			_renderer.material = _materialOriginal;
+			// Puts the unit's original material back when the enchantment goes away, and drops the copy.
+			if (_renderer) {
+				Destroy(_renderer.material);
+				_renderer.material = _materialOriginal;
+			}
 		}
 
 		public override void Update() {
 			
 			// _progress is expected to be driven by the animation and is pushed to the shader
 			// every frame.
-			_renderer.material.SetFloat("_progress", _progress);
+			if (_renderer) {
+				_renderer.material.SetFloat("_progress", _progress);
+			}
 
 			base.Update();
 		}

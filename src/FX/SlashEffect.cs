@@ -13,9 +13,10 @@ namespace FX {
         private void Awake() {
 
             var renderer = GetComponent<MeshRenderer>();
-            // Gives this object its own material copy, so _progress does not change other slashes.
-            // Awake calls Update at once so the first frame already has the value.
-            _material = renderer.material = new Material(renderer.material);
+            // Reading the material gives this object its own instance, so _progress does not change
+            // other slashes; OnDestroy drops it. Awake calls Update at once so the first frame
+            // already has the value.
+            _material = renderer.material;
             Update();		
 		}
 
@@ -24,6 +25,11 @@ namespace FX {
         /// </summary>
         public override void Destroy() {
 
+        }
+
+        void OnDestroy() {
+
+            Destroy(_material);
         }
 
         void Update() {

@@ -60,6 +60,10 @@ namespace KingdomPanel {
 			_guiController.SelectUnit(_army.gameObject, true);
 		}
 
+		public void OnDestroy() {
+			Destroy(_moveBarMaterial);
+		}
+
 		public void Update() {
 			if (_moveBarMaterial) {
 				// Progress is the fraction of moves left, so 3 of 6 moves gives 0.5.
