@@ -6,7 +6,7 @@ public class MainInputController : GuiResolutionController, IBeginDragHandler, I
 {
 	UIController _uiController = null;
 
-	public new void SetUIController(UIController uiController)
+	public void SetUIController(UIController uiController)
 	{
 		_uiController = uiController;
 	}

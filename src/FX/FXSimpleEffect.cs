@@ -55,7 +55,7 @@ namespace FX {
         /// Loads "fx/&lt;name&gt;/enchantmentPrefab". The result is null when the prefab's Effect
         /// is not an Enchantment.
         /// </summary>
-        public static new Enchantment Create(MovingUnitController unit, string name) {
+        public static Enchantment Create(MovingUnitController unit, string name) {
 
             return Effect.Create(unit, name, "enchantment") as Enchantment;     
         }
