@@ -13,7 +13,7 @@ public class BattleDefeatWindow : CallbackWindow
 		BattleDefeatWindow window = CreateModal<BattleDefeatWindow>("battleDefeatWindowPrefab");
 
 		// The losses flag is not used here; the defeat window always shows.
-		bool isLosses = window.SetArmy(army);
+		window.SetArmy(army);
 
 		window._mainText.text = "Your army has been defeated by " + GetEnemyArmyName(enemyArmy) + ".";
 

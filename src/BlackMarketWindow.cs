@@ -50,7 +50,7 @@ public class BlackMarketWindow : ModalWindow
 			bool isArtefact = artifact != null;
 
 			slot._price.gameObject.SetActive(isArtefact);
-			slot._ribbon.gameObject.SetActive(isArtefact);
+			slot._ribbon.SetActive(isArtefact);
 
 			// Clears the old item first so repeated refreshes after a purchase do not stack items.
 			UnityHelper.DestroyChildren(slot._slot);
@@ -59,9 +59,7 @@ public class BlackMarketWindow : ModalWindow
 			{
 				int artifactPrice = _market.GetArtifactPrice(artifact);
 
-				slot._price.GetComponent<Text>().text = artifactPrice.ToString();
-
-				PlayerController owner = _customer.GetOwner();
+				slot._price.text = artifactPrice.ToString();
 
 				Modal.ArtifactItem.Create(
 					slot._slot, artifact, artifactPrice, delegate()

@@ -14,7 +14,7 @@ public class FoundationTests
 	{
 		Assert.Equal(Faction.Enum.ELVES, new Faction("eLVes").Get());
 		Assert.Equal(Faction.Enum.NEUTRAL, new Faction("dwarves").Get());
-		Assert.Equal(Faction.Enum.NEUTRAL, new Faction((string)null).Get());
+		Assert.Equal(Faction.Enum.NEUTRAL, new Faction(null).Get());
 		Assert.Equal("Undead", new Faction("UNDEAD").GetTitle());
 		Assert.Equal(MagicAbility.Circle.Dark, new Faction("undead").GetSpellCircle());
 		Assert.Equal(MagicAbility.Circle.Light, new Faction("elves").GetSpellCircle());

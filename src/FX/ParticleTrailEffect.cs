@@ -60,7 +60,7 @@ namespace FX {
 
 					// Keys are collected and removed after the loop, because a Hashtable cannot be
 					// changed while it is being enumerated.
-					_toRemove.Add((uint)pair.Key);
+					_toRemove.Add(id);
 
 					var gameObject = pair.Value as GameObject;
 					Destroy(gameObject);

@@ -31,7 +31,7 @@ namespace KingdomPanel {
 			var moveBar = transform.Find("moveBar").GetComponent<Image>();
 			// The material is copied per item so that setting progress on one move bar does not
 			// change the others that share it.
-			_moveBarMaterial = _moveBarMaterial = new Material(moveBar.material);
+			_moveBarMaterial = new Material(moveBar.material);
 			moveBar.material = _moveBarMaterial;
 			SetLevel(_army.GetUnitsCount(unit => unit._desc.Level == 1), _level1, _levelIcon1);
 			SetLevel(_army.GetUnitsCount(unit => unit._desc.Level == 2), _level2, _levelIcon2);
@@ -67,7 +67,7 @@ namespace KingdomPanel {
 		public void Update() {
 			if (_moveBarMaterial) {
 				// Progress is the fraction of moves left, so 3 of 6 moves gives 0.5.
-				_moveBarMaterial.SetFloat("_progress", (float)_army.Moves / (float)_army.GetMaxMoves());
+				_moveBarMaterial.SetFloat("_progress", (float)_army.Moves / _army.GetMaxMoves());
 			}
 		}
 	}

@@ -14,7 +14,7 @@ namespace KingdomPanel {
 		private Transform _layout;
 
 		private void Start() {
-			_layout = transform.Find("layout").transform;
+			_layout = transform.Find("layout");
 			// The maximum is always 100 and is set on Start, so a value set before then is
 			// replaced.
 			_maximum = 100;

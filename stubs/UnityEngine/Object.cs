@@ -45,7 +45,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return _transform; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return _active; } }
 		public bool activeInHierarchy
 		{
