@@ -25,8 +25,7 @@ public class ShipyardWindow : ModalWindow
 
 	public void OnPurchase()
 	{
-		// The check uses a fixed 100 while the charge uses _gold; both must change together.
-		if(_visitor.GetGold() < 100)
+		if(_visitor.GetGold() < _gold)
 		{
 			foreach(Transform child in _resources)
 			{

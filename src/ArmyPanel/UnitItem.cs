@@ -89,10 +89,10 @@ public class UnitItem : DragAndDrop.Item, IPointerClickHandler, IPointerDownHand
     {
         // Inactive units are greyed and drawn at normal scale; active ones are enlarged by 10%.
         bool colored = _enableActivation && !_unit._isActive;
-        _icon.material.SetColor("_Color", colored ? new Color(0.5f, 0.5f, 0.5f, 1) : Color.white);
-        _backgroundMaterial.color = colored ? new Color(0.5f, 0.5f, 0.5f, 1) : Color.white;
+        _icon.material.SetColor("_Color", colored ? Color.gray : Color.white);
+        _backgroundMaterial.color = colored ? Color.gray : Color.white;
 
-        transform.localScale = colored ? new Vector3(1f, 1f, 1f) : new Vector3(1.1f, 1.1f, 1.1f);
+        transform.localScale = colored ? Vector3.one : new Vector3(1.1f, 1.1f, 1.1f);
         // The count label is hidden for single units.
         _count.gameObject.SetActive(_unit._desc.GetCount() > 1);
         _count.text = _unit._desc.GetCount().ToString();

@@ -25,7 +25,7 @@ namespace KingdomPanel {
 			_guiController = (WorldUIController)ui;
 			
 			transform.SetParent(parent);			
-			transform.localScale = new Vector3(1, 1, 1);
+			transform.localScale = Vector3.one;
 			var mainUnit = _army.GetMainUnit();
 			SetIcon(mainUnit.Name);
 			var moveBar = transform.Find("moveBar").GetComponent<Image>();

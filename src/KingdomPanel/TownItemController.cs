@@ -16,7 +16,7 @@ namespace KingdomPanel {
 			_label = transform.Find("label").GetComponent<Text>();
 			_town = town.GetComponent<TownController>();
 			_guiController = (WorldUIController)ui;
-			transform.localScale = new Vector3(1, 1, 1);
+			transform.localScale = Vector3.one;
 
 			// The label is built from the faction name of the town.
 			_label.text = "Town of " + _town.GetFaction().GetName();
