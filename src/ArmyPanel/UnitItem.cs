@@ -88,11 +88,11 @@ public class UnitItem : DragAndDrop.Item, IPointerClickHandler, IPointerDownHand
     private void UpdateGraphics()
     {
         // Inactive units are greyed and drawn at normal scale; active ones are enlarged by 10%.
-        bool colored = _enableActivation && !_unit._isActive;
-        _icon.material.SetColor("_Color", colored ? Color.gray : Color.white);
-        _backgroundMaterial.color = colored ? Color.gray : Color.white;
+        bool greyed = _enableActivation && !_unit._isActive;
+        _icon.material.SetColor("_Color", greyed ? Color.gray : Color.white);
+        _backgroundMaterial.color = greyed ? Color.gray : Color.white;
 
-        transform.localScale = colored ? Vector3.one : new Vector3(1.1f, 1.1f, 1.1f);
+        transform.localScale = greyed ? Vector3.one : new Vector3(1.1f, 1.1f, 1.1f);
         // The count label is hidden for single units.
         _count.gameObject.SetActive(_unit._desc.GetCount() > 1);
         _count.text = _unit._desc.GetCount().ToString();

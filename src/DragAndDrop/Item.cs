@@ -5,14 +5,14 @@ namespace DragAndDrop
 {
 public class Item : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler, IPointerClickHandler
 {
-	CanvasGroup _canvasRenderer;
+	CanvasGroup _canvasGroup;
 	Slot _slot;
 
 	IRayCastTargets _targets;
 
 	public virtual void Awake()
 	{
-		_canvasRenderer = GetComponent<CanvasGroup>();
+		_canvasGroup = GetComponent<CanvasGroup>();
 	}
 
 	public Slot GetSlot()
@@ -37,7 +37,7 @@ public class Item : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHand
 	/// </summary>
 	public virtual void OnBeginDrag(PointerEventData eventData)
 	{
-		_canvasRenderer.blocksRaycasts = false;
+		_canvasGroup.blocksRaycasts = false;
 
 		_slot = transform.parent.GetComponent<Slot>();
 
@@ -63,7 +63,7 @@ public class Item : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHand
 
 	public virtual void OnEndDrag(PointerEventData eventData)
 	{
-		_canvasRenderer.blocksRaycasts = true;
+		_canvasGroup.blocksRaycasts = true;
 		SetRaycastTargets(false);
 		if(_slot == null)
 			return;

@@ -45,8 +45,8 @@ public class Slot : MonoBehaviour, IDropHandler
 		if(transform.childCount > 0)
 		{
 			var childTransform = transform.GetChild(0);
-			var targetUnit = childTransform.GetComponent<Item>();
-			_handler.SwapItems(item, item.GetSlot(), targetUnit, this);
+			var targetItem = childTransform.GetComponent<Item>();
+			_handler.SwapItems(item, item.GetSlot(), targetItem, this);
 		}
 		else
 		{
