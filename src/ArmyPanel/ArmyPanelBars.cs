@@ -4,13 +4,13 @@ using UnityEngine.UI;
 namespace ArmyPanel
 {
 
+/// <summary>
+/// Stack split slider; the bar fill mirrors the slider position.
+/// </summary>
 public class SplitBar : Bar
 {
     public Slider _slider;
 
-    /// <summary>
-    /// Stack split slider; the bar fill mirrors the slider position.
-    /// </summary>
     float _margin = 55;
     float _range = 190;
     /// <summary>

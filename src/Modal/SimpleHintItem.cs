@@ -1,4 +1,3 @@
-using Modal;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
