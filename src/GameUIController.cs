@@ -457,7 +457,7 @@ public class GameUIController : MonoBehaviour, UIController, IResolutionHandler 
 			return;
 		}
 
-		Click(hex.GetComponent<HexagonController>());
+		Click(hex);
 	}
 
 	protected virtual void ClickLong(GameObjectController gOC) {

@@ -39,8 +39,7 @@ namespace KingdomPanel {
 		}
 
 		private void SetIcon(string type) {
-			var sprite = Resources.Load("icons/units/" + type, typeof(Sprite)) as Sprite;
-			_image.sprite = sprite;
+			_image.sprite = Resources.Load("icons/units/" + type, typeof(Sprite)) as Sprite;
 		}
 
 		/// <summary>
